@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Logs a win each frame that both left wheels lie inside this object's collider bounds.
+/// </summary>
+public class Testing : MonoBehaviour
+{
+
+    GameObject Car;
+    Collider carCollider;
+
+    GameObject FLTyre;
+    GameObject FRTyre;
+    GameObject RLTyre;
+    GameObject RRTyre;
+
+    // Use this for initialization
+    void Start()
+    {
+        FLTyre = GameObject.Find("WheelFL");
+        FRTyre = GameObject.Find("WheelFR");
+        RLTyre = GameObject.Find("WheelRL");
+        RRTyre = GameObject.Find("WheelRR");
+    }
+
+    void OnDrawGizmos()
+    {
+        Gizmos.color = Color.yellow;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isPointlieInRect(new Vector3(FLTyre.transform.position.x, FLTyre.transform.position.y, FLTyre.transform.position.z)))
+        {
+            if (isPointlieInRect(new Vector3(RLTyre.transform.position.x, RLTyre.transform.position.y, RLTyre.transform.position.z)))
+            {
+                Debug.Log("You win !");
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// Uses axis aligned bounds, so a rotated collider counts corners outside its real shape.
+    /// </summary>
+    bool isPointlieInRect(Vector3 points)
+    {
+        if (gameObject.GetComponent<Collider>().bounds.Contains(points))
+        {
+            return true;
+        }
+        return false;
+    }
+}

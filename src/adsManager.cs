@@ -1,0 +1,109 @@
+using UnityEngine;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+/// <summary>
+/// Plain singleton, not a component, so its Start and Update are never called by Unity.
+/// </summary>
+public class adsManager
+{
+    private static adsManager instance;
+    private BannerView banner;
+    private InterstitialAd interstitial;
+    private RewardBasedVideoAd Rewardedvideoad;
+    private adsManager() { }
+
+    public static adsManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new adsManager();
+            }
+            return instance;
+        }
+    }
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Creates a new banner and interstitial each call; menus call this on every Start.
+    /// </summary>
+    public void intializeAllAds()
+    {
+        RequestAdmob();
+        RequestInterstitial();
+        initializeAppLovin();
+    }
+    public void RequestAdmob()
+    {
+        Debug.Log("admob is shwoing");
+        string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/BANNER_AD_UNIT_ID";
+        banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        AdRequest request = new AdRequest.Builder().Build();
+        banner.LoadAd(request);
+        // Show is called right after LoadAd, before loading completes.
+        banner.Show();
+    }
+
+    public void RequestInterstitial()
+    {
+        Debug.Log("admob interstitial is showing");
+        string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_AD_UNIT_ID";
+        interstitial = new InterstitialAd(adUnitId);
+        AdRequest request = new AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
+    }
+
+    /// <summary>
+    /// The rewarded object is never assigned, so this and showRewardedVideoAd throw if called.
+    /// </summary>
+    private void RequestRewardBasedVideo()
+    {
+        string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/REWARDED_AD_UNIT_ID";
+        AdRequest request = new AdRequest.Builder().Build();
+        Rewardedvideoad.LoadAd(request, adUnitId);
+    }
+
+  
+    /// <summary>
+    /// Needs intializeAllAds or RequestAdmob first, otherwise banner is null.
+    /// </summary>
+    public void visibleAdmob()
+    {
+        banner.Show();
+    }
+    public void hideAdmob()
+    {
+        banner.Hide();
+    }
+
+    /// <summary>
+    /// Shown right after requesting in callers, so it may not be loaded yet.
+    /// </summary>
+    public void showAdmobIntertitial()
+    {
+        interstitial.Show();
+    }
+
+    public void showRewardedVideoAd()
+    {
+        Rewardedvideoad.Show();
+    }
+    private void initializeAppLovin()
+    {
+        AppLovin.InitializeSdk();
+    }
+    public void showAppLovin()
+    {
+        AppLovin.ShowInterstitial();
+    }
+	
+}
