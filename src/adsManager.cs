@@ -34,12 +34,14 @@ public class adsManager
     }
 
     /// <summary>
-    /// Creates a new banner and interstitial each call; menus call this on every Start.
+    /// Creates a new banner, interstitial and rewarded video request each call; menus call this on
+    /// every Start.
     /// </summary>
     public void intializeAllAds()
     {
         RequestAdmob();
         RequestInterstitial();
+        RequestRewardBasedVideo();
         initializeAppLovin();
     }
     public void RequestAdmob()
@@ -62,12 +64,10 @@ public class adsManager
         interstitial.LoadAd(request);
     }
 
-    /// <summary>
-    /// The rewarded object is never assigned, so this and showRewardedVideoAd throw if called.
-    /// </summary>
     private void RequestRewardBasedVideo()
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/REWARDED_AD_UNIT_ID";
+        Rewardedvideoad = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().Build();
         Rewardedvideoad.LoadAd(request, adUnitId);
     }
