@@ -155,7 +155,6 @@ public static class Program
 
         ItweenPutonPath balloon = Thing("Balloon").AddComponent<ItweenPutonPath>();
         balloon.waypointArray = new[] { Thing("Path1", -100f, 20f).transform, Thing("Path2", 0f, 20f, 100f).transform, Thing("Path3", 100f, 20f).transform };
-        Thing("AdButton").AddComponent<adcalling>();
         return car;
     }
 

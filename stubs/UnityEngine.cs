@@ -201,6 +201,7 @@ namespace UnityEngine
             Input.touches.Clear();
             Input.keys.Clear();
             Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;
+            Input.mousePosition = Input.acceleration = new Vector3();
             Application.loadedLevel = 0;
         }
     }
