@@ -20,7 +20,7 @@ public static class Program
         Console.WriteLine("mode " + GameManager.Instance.selectedMode + " chosen, level " + Application.loadedLevel + " loaded");
 
         SelectionScript selection = Selection();
-        Engine.Play();
+        Engine.Play(2);
         Console.WriteLine("track selection: locks on " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<tk2dSprite>().Select(s => s.transform.parent.name)));
         selection.SelectTrack(2);
         Console.WriteLine("locked track 2 tapped: level " + Application.loadedLevel);

@@ -207,8 +207,8 @@ public class CarController : MonoBehaviour
                             isForwardGear = !isForwardGear;
                         }
                     }
-                    // Release clears pedals only if the pointer is still over a pedal; releasing
-                    // elsewhere keeps the last pedal applied.
+                    // Release over a pedal zeroes power and brake; the flags are cleared wherever the
+                    // button is released, below.
                     if (Input.GetMouseButtonUp(0))
                     {
                         if (Physics.Raycast(ray, out hit))
@@ -229,6 +229,11 @@ public class CarController : MonoBehaviour
                             }
                         }
                     }
+                }
+                if (Input.GetMouseButtonUp(0))
+                {
+                    apply_brakes = false;
+                    apply_gas = false;
                 }
                 // touchDown is cleared above and never set on this path, so here pitch only falls
                 // toward 1.0.
@@ -347,17 +352,17 @@ public class CarController : MonoBehaviour
 					apply_brakes = false;
 				}
 			}
-			else if ((carIdle_audio.isPlaying == true) && touchDown != true)
+			else if (touchDown != true)
 			{
-				// Releasing gas only takes effect while pitch is at least 1.0; below that the
-				// flags are left as they are.
-				if (carIdle_audio.pitch >= 1.0f)
+				// Releasing gas always clears it; pitch only falls while the idle loop plays and
+				// pitch is at least 1.0.
+				if ((carIdle_audio.isPlaying == true) && carIdle_audio.pitch >= 1.0f)
 				{
 					carIdle_audio.pitch -= 0.02f;
-					power = 0;
-					brake = 0;
-					apply_gas = false;
 				}
+				power = 0;
+				brake = 0;
+				apply_gas = false;
 			}
 			}
 
@@ -396,14 +401,15 @@ public class CarController : MonoBehaviour
                 GetCollider(0).steerAngle = Input.acceleration.x * 20f;
                 GetCollider(1).steerAngle = Input.acceleration.x * 20f;
             }
-            // Braking cuts rear motor torque; the front motor torque set under four wheel drive is
-            // not cleared here.
+            // Braking cuts the motor torque on all four wheels.
             if (brake > 0)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
             }
@@ -465,6 +471,8 @@ public class CarController : MonoBehaviour
         GetCollider(1).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(2).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(3).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
 

@@ -34,8 +34,8 @@ public class adsManager
     }
 
     /// <summary>
-    /// Creates a new banner, interstitial and rewarded video request each call; menus call this on
-    /// every Start.
+    /// Creates a new banner, interstitial and rewarded video request each call, destroying the
+    /// previous banner and interstitial; menus call this on every Start.
     /// </summary>
     public void intializeAllAds()
     {
@@ -48,6 +48,10 @@ public class adsManager
     {
         Debug.Log("admob is shwoing");
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/BANNER_AD_UNIT_ID";
+        if (banner != null)
+        {
+            banner.Destroy();
+        }
         banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
         banner.LoadAd(request);
@@ -59,6 +63,10 @@ public class adsManager
     {
         Debug.Log("admob interstitial is showing");
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_AD_UNIT_ID";
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
@@ -86,11 +94,18 @@ public class adsManager
     }
 
     /// <summary>
-    /// Shown right after requesting in callers, so it may not be loaded yet.
+    /// Callers show right after requesting, so an interstitial not loaded yet is shown once it loads.
     /// </summary>
     public void showAdmobIntertitial()
     {
-        interstitial.Show();
+        if (interstitial.IsLoaded())
+        {
+            interstitial.Show();
+        }
+        else
+        {
+            interstitial.OnAdLoaded += (sender, args) => interstitial.Show();
+        }
     }
 
     public void showRewardedVideoAd()

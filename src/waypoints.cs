@@ -19,6 +19,7 @@ public class waypoints : MonoBehaviour
     public Vector3 fwd;
     public Transform[] wheelCollders;
     bool isMov = false;
+    int carsInside = 0;
 
     void Start()
     {
@@ -65,6 +66,7 @@ public class waypoints : MonoBehaviour
         else if ((c.GetComponent<Collider>().gameObject.name.Contains("Car")) || (c.GetComponent<Collider>().gameObject.name.Contains("Body")))
         {
             Debug.Log("Car_2 collides");
+            carsInside++;
             isMov = false;
         }
     }
@@ -73,7 +75,8 @@ public class waypoints : MonoBehaviour
     {
         if ((c.GetComponent<Collider>().gameObject.name.Contains("Car")) || (c.GetComponent<Collider>().gameObject.name.Contains("Body")))
         {
-            isMov = true;
+            carsInside--;
+            isMov = carsInside == 0;
         }
     }
 

@@ -34,19 +34,45 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { Console.WriteLine("banner requested: " + adUnitId); }
         public void Show() { Console.WriteLine("banner shown: " + adUnitId); }
         public void Hide() { Console.WriteLine("banner hidden: " + adUnitId); }
+        public void Destroy() { Console.WriteLine("banner destroyed: " + adUnitId); }
     }
 
+    /// <summary>
+    /// Loads on the frame after LoadAd, unless destroyed first; Show before that shows nothing.
+    /// </summary>
     public class InterstitialAd
     {
         string adUnitId;
+        bool loaded, destroyed;
+        public event EventHandler<EventArgs> OnAdLoaded;
 
         public InterstitialAd(string adUnitId)
         {
             this.adUnitId = adUnitId;
         }
 
-        public void LoadAd(AdRequest request) { Console.WriteLine("interstitial requested: " + adUnitId); }
-        public void Show() { Console.WriteLine("interstitial shown: " + adUnitId); }
+        public void LoadAd(AdRequest request)
+        {
+            Console.WriteLine("interstitial requested: " + adUnitId);
+            UnityEngine.Engine.nextFrame += () =>
+            {
+                if (!destroyed)
+                {
+                    loaded = true;
+                    OnAdLoaded?.Invoke(this, EventArgs.Empty);
+                }
+            };
+        }
+
+        public bool IsLoaded() { return loaded; }
+        public void Show() { Console.WriteLine((loaded ? "interstitial shown: " : "interstitial not loaded, nothing shown: ") + adUnitId); }
+
+        public void Destroy()
+        {
+            destroyed = true;
+            loaded = false;
+            Console.WriteLine("interstitial destroyed: " + adUnitId);
+        }
     }
 
     public class RewardBasedVideoAd

@@ -151,6 +151,8 @@ namespace UnityEngine
         internal static List<GameObject> scene = new List<GameObject>();
         internal static List<(MonoBehaviour behaviour, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static float clock;
+        // Work a plug-in finishes on the next frame, as an ad that loads over the network.
+        internal static Action nextFrame;
 
         /// <summary>
         /// Plays frames of the given seconds: every behaviour of an active object gets Start once,
@@ -160,6 +162,9 @@ namespace UnityEngine
         {
             for (int frame = 0; frame < frames; frame++)
             {
+                Action due = nextFrame;
+                nextFrame = null;
+                due?.Invoke();
                 Time.deltaTime = seconds * Time.timeScale;
                 Time.timeSinceLevelLoad += Time.deltaTime;
                 clock += Time.deltaTime;
@@ -195,6 +200,7 @@ namespace UnityEngine
                 Object.Destroy(gameObject);
             }
             invokes.Clear();
+            nextFrame = null;
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1f;
             Time.deltaTime = Time.timeSinceLevelLoad = 0f;

@@ -143,7 +143,7 @@ public class GameTests
         PlayerPrefs.SetInt("trackcounter", 2);
         SelectionScript selection = Program.Selection();
         GameObject progressDialog = GameObject.Find("ProgressDialog");
-        Assert.Contains("interstitial shown", Output(() => Engine.Play()));
+        Assert.Contains("interstitial shown", Output(() => Engine.Play(2)));
         Assert.False(progressDialog.activeSelf);
         tk2dSprite[] locks = Object.FindObjectsOfType<tk2dSprite>();
         Assert.Equal(new[] { "Track3", "Track4", "Track5", "Track6" }, locks.Select(l => l.transform.parent.name));
@@ -175,6 +175,14 @@ public class GameTests
         Assert.Equal("0 0 0 0", MotorTorques(car));
         car.gameObject.SendMessage("Pause", true);
         Assert.Equal("900 900 900 900", BrakeTorques(car));
+
+        car.gameObject.SendMessage("Pause", false);
+        Program.Lift();
+        car.stopAllSounds();
+        Program.Press("Gas", 1);
+        Input.touches[0] = new Touch { position = new Vector2(-1000f, -1000f), phase = TouchPhase.Moved };
+        Engine.Play();
+        Assert.Equal("0 0 0 0", MotorTorques(car));
     }
 
     [Fact]
@@ -203,16 +211,18 @@ public class GameTests
     public void CarTakesTheMouseInTheEditor()
     {
         Application.platform = RuntimePlatform.WindowsEditor;
+        PlayerPrefs.SetInt("fourwheeldrive", 1);
         CarController car = StartedCar();
         Input.mousePosition = GameObject.Find("Gas").transform.position;
         Input.mouseHeld = true;
         Engine.Play();
-        Assert.Equal("0 0 39 39", MotorTorques(car));
+        Assert.Equal("39 39 39 39", MotorTorques(car));
 
         Input.mousePosition = GameObject.Find("Break").transform.position;
         Input.mouseDown = true;
         Engine.Play();
         Assert.Equal("90 90 90 90", BrakeTorques(car));
+        Assert.Equal("0 0 0 0", MotorTorques(car));
         Input.mouseHeld = false;
         Input.mouseUp = true;
         Engine.Play();
@@ -229,6 +239,8 @@ public class GameTests
         Program.Lift();
         Program.Press("Gas", 2);
         Assert.Equal("-39 -39 -39 -39", MotorTorques(car));
+        car.gameObject.SendMessage("Pause", true);
+        Assert.Equal("0 0 0 0", MotorTorques(car));
     }
 
     [Fact]
@@ -261,11 +273,13 @@ public class GameTests
         Engine.Play(10);
         Assert.True(body.velocity.x > 0.5f);
 
-        Collider car = GameObject.Find("Car").GetComponent<Collider>();
+        Collider car = GameObject.Find("Car").GetComponent<Collider>(), other = new GameObject("Body").AddComponent<Collider>();
         traffic.gameObject.SendMessage("OnTriggerEnter", car);
+        traffic.gameObject.SendMessage("OnTriggerEnter", other);
+        traffic.gameObject.SendMessage("OnTriggerExit", car);
         Engine.Play();
         Assert.Equal(0f, body.velocity.magnitude);
-        traffic.gameObject.SendMessage("OnTriggerExit", car);
+        traffic.gameObject.SendMessage("OnTriggerExit", other);
         Engine.Play();
         Assert.Equal(2f, body.velocity.magnitude, 3);
     }
@@ -376,13 +390,16 @@ public class GameTests
     {
         string shown = Output(() =>
         {
-            new GameObject("AdButton").AddComponent<adcalling>().calladmobIn();
+            adcalling button = new GameObject("AdButton").AddComponent<adcalling>();
+            button.calladmobIn();
+            Engine.Play();
+            button.calladmobIn();
             adsManager.Instance.visibleAdmob();
             adsManager.Instance.hideAdmob();
             adsManager.Instance.showRewardedVideoAd();
             adsManager.Instance.showAppLovin();
         });
-        foreach (string line in new[] { "banner requested", "banner shown", "banner hidden", "interstitial requested", "interstitial shown: ", "rewarded video requested", "rewarded video shown", "AppLovin started", "AppLovin interstitial shown" })
+        foreach (string line in new[] { "banner requested", "banner shown", "banner hidden", "interstitial requested", "interstitial shown: ", "banner destroyed", "rewarded video requested", "rewarded video shown", "AppLovin started", "AppLovin interstitial shown" })
         {
             Assert.Contains(line, shown);
         }
