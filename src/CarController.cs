@@ -50,7 +50,7 @@ public class CarController : MonoBehaviour
     bool reachedMaxRotation = false;
     bool isMouseUp = false;
 
-    int platform;
+    RuntimePlatform platform;
     private RaycastHit hitt;
     public int i;
     public GameObject lights;
@@ -78,7 +78,7 @@ public class CarController : MonoBehaviour
         isForwardGear = true;
         apply_gas = false;
         apply_brakes = false;
-        platform = (int)Application.platform;
+        platform = Application.platform;
         carscript = (CarController)transform.GetComponent("CarController");
         flag = false;
 		isGameStart = false;
@@ -159,9 +159,8 @@ public class CarController : MonoBehaviour
 			//no touch
 			if (z == 0)
 			{
-				// Platform values are RuntimePlatform cast to int; with no touches these platforms
-				// drop both pedals.
-				if(platform==11||platform==8){
+				// With no touches Android and iPhone drop both pedals.
+				if(platform==RuntimePlatform.Android||platform==RuntimePlatform.IPhonePlayer){
 					power = 0f;
 					brake = 0f;
 					apply_brakes = false;
@@ -170,9 +169,8 @@ public class CarController : MonoBehaviour
 			}
 			
 			touchDown = false;
-			// These platform values use the mouse path; every other platform takes the multi touch
-			// loop below.
-			if (platform == 0 || platform == 7)
+			// The editors use the mouse path; every other platform takes the multi touch loop below.
+			if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
