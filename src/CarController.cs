@@ -106,7 +106,7 @@ public class CarController : MonoBehaviour
         sound_carIdle = Resources.Load("Sounds/Car Idle", typeof(AudioClip)) as AudioClip;
         handleTexture = Resources.Load("handle", typeof(Texture2D)) as Texture2D;
         carIdle_audio = transform.gameObject.AddComponent<AudioSource>();
-        carIdle_audio.clip = sound_carIdle as AudioClip;
+        carIdle_audio.clip = sound_carIdle;
         carIdle_audio.playOnAwake = false;
         carIdle_audio.volume = 1f;
         carIdle_audio.loop = true;
@@ -254,7 +254,6 @@ public class CarController : MonoBehaviour
             }
 			else
 			{
-			bool v = false;
 			//For touch screen
 			for (; i < z && !isGameOver; i++)
 			{
@@ -385,7 +384,7 @@ public class CarController : MonoBehaviour
                 brake = GetComponent<Rigidbody>().mass * 0.09f;
             }
             // Example: forward gear gives 0.6 * 65 = 39 motor torque, reverse gives -39.
-            power = power * enginePower * 1f;
+            power = power * enginePower;
             // Steering mode 0 uses the public steer field; any other value tilts from the
             // accelerometer, 1 g giving 20 degrees.
             if (PlayerPrefs.GetInt("steering") == 0)
