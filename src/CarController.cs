@@ -123,13 +123,13 @@ public class CarController : MonoBehaviour
 	/// Shows or hides the pedals and gear together with enabling input, so controls are never
 	/// visible without working.
 	/// </summary>
-	public void isGameStarted(bool str)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = str;
-        gas.SetActive(str);
-        breakpad.SetActive(str);
-        gear.SetActive(str);
-        gear_base.SetActive(str);
+		isGameStart = started;
+        gas.SetActive(started);
+        breakpad.SetActive(started);
+        gear.SetActive(started);
+        gear_base.SetActive(started);
 	}
 
     // Update is called once per frame
