@@ -31,9 +31,9 @@ public class Testing : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isPointlieInRect(new Vector3(FLTyre.transform.position.x, FLTyre.transform.position.y, FLTyre.transform.position.z)))
+        if (isPointlieInRect(FLTyre.transform.position))
         {
-            if (isPointlieInRect(new Vector3(RLTyre.transform.position.x, RLTyre.transform.position.y, RLTyre.transform.position.z)))
+            if (isPointlieInRect(RLTyre.transform.position))
             {
                 Debug.Log("You win !");
             }
