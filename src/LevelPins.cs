@@ -9,21 +9,21 @@ public class LevelPins : MonoBehaviour {
     GameObject mallPin;
     GameObject parkPin;
     GameObject policeStationPin;
-    bool isFirtTime;
+    bool isFirstTime;
 	void Start () {
         bankPin = GameObject.Find("BankPin");
         mallPin = GameObject.Find("MallPin");
         parkPin = GameObject.Find("ParkPin");
         policeStationPin = GameObject.Find("PoliceStationPin");
-        isFirtTime = true;
+        isFirstTime = true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (GameManager.Instance.currentLevel == 1 && isFirtTime == true)
+        if (GameManager.Instance.currentLevel == 1 && isFirstTime == true)
         {
             GameManager.Instance.ZoomInOutModifier(bankPin, 0.5f, 40f, 1f, 40f);
-            isFirtTime = false;
+            isFirstTime = false;
         }
     }
 }
